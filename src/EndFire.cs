@@ -1,4 +1,3 @@
-using VacuumShaders.TerrainToMesh;
 using UnityEngine;
 using UnityEngine.UI;
 using AppAdvisory.Ads;

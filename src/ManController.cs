@@ -28,7 +28,7 @@ public class ManController : MonoBehaviour
         // other contacts are ignored.
         if (Col.gameObject.tag == "Player")
         {
-            As.clip = AC[Random.Range(0, 1)];
+            As.clip = AC[Random.Range(0, AC.Length)];
             As.Play();
             // The pedestrian is moved far out of the scene rather than destroyed.
             gameObject.transform.position = new Vector3(50000f, 50000f, 50000f);

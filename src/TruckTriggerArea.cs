@@ -3,7 +3,7 @@ using UnityEngine;
 public class TruckTriggerArea : MonoBehaviour
 {
 
-    public TimeLineManager timelinePlaybackManager;
+    public TimeLineManager1 timelinePlaybackManager;
     /// <summary>
     /// For a "Player"-tagged collider, it calls TruckZoneIn and makes the truck's Rigidbody
     /// kinematic, so physics stops moving it.

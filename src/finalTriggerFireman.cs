@@ -3,7 +3,7 @@ using UnityEngine.UI;
 
 public class finalTriggerFireman : MonoBehaviour {
 
-    public TimeLineManager timelinePlaybackManager;
+    public TimeLineManager1 timelinePlaybackManager;
 
     public GameObject FiremanUI;
     public GameObject FiremanWaterUiLeft;

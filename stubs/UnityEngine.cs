@@ -100,13 +100,14 @@ namespace UnityEngine
         {
             Time.deltaTime = deltaTime * Time.timeScale;
             var scripts = Objects.SelectMany(o => o.components.OfType<MonoBehaviour>()).ToList();
-            foreach (var s in scripts.Where(s => !s.awoken && s.gameObject.activeSelf).ToList())
-            {
-                s.awoken = true;
-                s.Call("Awake", null);
-            }
-            foreach (var s in scripts.Where(s => s.awoken && !s.started).ToList())
-                if (s.enabled && s.gameObject.activeSelf)
+            foreach (var s in scripts)
+                if (!s.awoken && s.gameObject.activeSelf)
+                {
+                    s.awoken = true;
+                    s.Call("Awake", null);
+                }
+            foreach (var s in scripts)
+                if (s.awoken && !s.started && s.enabled && s.gameObject.activeSelf)
                 {
                     s.started = true;
                     s.Call("Start", null);

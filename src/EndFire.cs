@@ -62,11 +62,17 @@ public class EndFire : MonoBehaviour
                 {
                     Fire[i].SetActive(false);
 
-                    // Invoke counts scaled time, so the panel appears two seconds after the flames
-                    // go out.
-                    Invoke("aagband",2);
-
                     WaterOnFire = false;
+                }
+                // The mission counts once, when the fire is out. Invoke counts scaled time, so the
+                // panel appears two seconds after the flames go out.
+                if (mis)
+                {
+                    mis = false;
+                    int b = PlayerPrefs.GetInt("Mission");
+                    b++;
+                    PlayerPrefs.SetInt("Mission", b);
+                    Invoke("aagband",2);
                 }
             }
         }
@@ -79,11 +85,6 @@ public class EndFire : MonoBehaviour
         print("Nozzle Enter");
  		if (wat.tag == "nozzle")
         {
-            // Each nozzle entry increments the stored Mission count, a separate key from the MS
-            // value read in Start.
-            int b = PlayerPrefs.GetInt("Mission");
-            b++;
-            PlayerPrefs.SetInt("Mission", b);
             WaterOnFire = true;
 		}
 	}

@@ -70,10 +70,10 @@ public class JobTests
         Assert.False(Shown("LLzzz"));
         var missions = Missions;
         Enter("Fire", "Nozzle");
-        Assert.Equal(missions + 1, Missions);
         Run(0.5f);
         Assert.Equal(0.5f, O("FireBar").GetComponent<Image>().fillAmount, 3);
         Assert.True(Shown("Flame1"));
+        Assert.Equal(missions, Missions);
         Run(0.6f);
         Assert.False(Shown("Flame1") || Shown("Flame2"));
         Run(1.5f);
@@ -81,6 +81,9 @@ public class JobTests
         Run(1);
         Assert.True(Shown("LLzzz"));
         Assert.Equal(0, Time.timeScale);
+        Enter("Fire", "Nozzle");
+        Run(0.5f);
+        Assert.Equal(missions + 1, Missions);
     }
 
     [Fact]
@@ -92,6 +95,10 @@ public class JobTests
         Enter("Fire", "Nozzle", "OnTriggerExit");
         Run(1);
         Assert.Equal(0.5f, O("FireBar").GetComponent<Image>().fillAmount, 3);
+        var missions = Missions;
+        Enter("Fire", "Nozzle");
+        Enter("Fire", "Nozzle", "OnTriggerExit");
+        Assert.Equal(missions, Missions);
     }
 
     [Fact]

@@ -162,7 +162,6 @@ public class TimeLineManager1 : MonoBehaviour
         fireManCam.SetActive(false);
         Truck.GetComponent<RCC_CarControllerV3>().canControl = true;
         Truck.GetComponent<RCC_CarControllerV3>().enabled = true;
-        fireManCam.SetActive(false);
 
     }
 }

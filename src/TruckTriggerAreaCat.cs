@@ -94,7 +94,6 @@ public class TruckTriggerAreaCat : MonoBehaviour
         }
         // With timeScale at 0 the game stays frozen until something sets it back.
         Time.timeScale = 0;
-        Time.timeScale = 0;
 
         
     }

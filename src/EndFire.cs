@@ -19,7 +19,7 @@ public class EndFire : MonoBehaviour
 
     public float minus;
 
-    bool mis = true;
+    bool missionPending = true;
 
     void Awake() 
     {}
@@ -66,12 +66,12 @@ public class EndFire : MonoBehaviour
                 }
                 // The mission counts once, when the fire is out. Invoke counts scaled time, so the
                 // panel appears two seconds after the flames go out.
-                if (mis)
+                if (missionPending)
                 {
-                    mis = false;
-                    int b = PlayerPrefs.GetInt("Mission");
-                    b++;
-                    PlayerPrefs.SetInt("Mission", b);
+                    missionPending = false;
+                    int addMission = PlayerPrefs.GetInt("Mission");
+                    addMission++;
+                    PlayerPrefs.SetInt("Mission", addMission);
                     Invoke("aagband",2);
                 }
             }

@@ -8,10 +8,10 @@ public class TimeLineTriggerAreaCat : MonoBehaviour
     /// Only the "Player1"-tagged fireman triggers this. It also turns on the truck trigger and
     /// removes this zone's map marker.
     /// </summary>
-    private void OnTriggerEnter(Collider theCollision)
+    private void OnTriggerEnter(Collider coll)
     {
 
-        if (theCollision.tag == "Player1")
+        if (coll.tag == "Player1")
         {
             Debug.Log("tiggerinfireman");
             timelinePlaybackManager.PlayerEnteredZone();
